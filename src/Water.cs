@@ -6,7 +6,7 @@ public class Water : MonoBehaviour {
     /**
      * Tells the players and enemies when to change under water mode on and off
      * */
-    void OnTriggerEnter(Collider other)
+    void OnTriggerEnter2D(Collider2D other)
     {
         if(other.name == "Player")
         {
@@ -18,7 +18,7 @@ public class Water : MonoBehaviour {
         }
     }
 
-    void OnTriggerExit(Collider other)
+    void OnTriggerExit2D(Collider2D other)
     {
         if (other.name == "Player")
         {
