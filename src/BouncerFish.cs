@@ -18,6 +18,7 @@ public class BouncerFish : MonoBehaviour {
         else if (col.tag == "Player" && player.GetComponent<Player>().hasWorm())
         {
             text.text = "Thanks, kid. Go on through.\nCareful. The boys inside'll rough you up.";
+            player.GetComponent<Player>().removeWorm();   //the worm is handed over
             // The fish and its text are removed two seconds later, long enough for the player to
             // read the thanks.
             Destroy(gameObject, 2f);
