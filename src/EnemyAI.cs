@@ -165,11 +165,11 @@ public class EnemyAI : MonoBehaviour {
 				enemy.GetComponent<Animator>().SetBool("inRange", true);
 				Vector3 lightningDir = player.GetComponent<Transform>().position - enemy.GetComponent<Transform>().position;
                 
-				GameObject sliceClone = Instantiate(lightningBolt, transform.position, new Quaternion(0,0,0,0)) as GameObject;
-				// Only the z part of the quaternion is set from the angle in degrees, and the bolt
-				// flies at 20 units per second toward where the player stood.
-				float angle = Vector3.Angle(sliceClone.transform.forward, lightningDir);
-				Quaternion look = new Quaternion(0, 0, angle, 0);
+				GameObject sliceClone = Instantiate(lightningBolt, transform.position, Quaternion.identity) as GameObject;
+				// The bolt is turned about z to face the player, and flies at 20 units per second
+				// toward where the player stood.
+				float angle = Mathf.Atan2(lightningDir.y, lightningDir.x) * Mathf.Rad2Deg;
+				Quaternion look = Quaternion.Euler(0, 0, angle);
 				sliceClone.transform.rotation = look;
 				lightningDir = lightningDir.normalized;
 				sliceClone.GetComponent<Rigidbody2D>().velocity = lightningDir*20;

@@ -333,6 +333,8 @@ public class JobTests {
         Assert.True(Clone("Cloud").GetComponent<Animator>().GetBool("inRange"));
         var bolt = Assert.Single(UnityEngine.Object.FindObjectsOfType<LightningScript>());
         At(0, -20, bolt.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(-0.7071f, bolt.transform.rotation.z, 3); // turned -90 degrees about z, to face down
+        Assert.Equal(0.7071f, bolt.transform.rotation.w, 3);
         At(0, 45.6f, bolt.transform.position);
         Steps(40);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<LightningScript>());

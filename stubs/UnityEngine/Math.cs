@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Vector2, Vector3, Quaternion and Color.
+// Stand-in for the Unity engine: Vector2, Vector3, Quaternion, Color and Mathf.
 namespace UnityEngine;
 
 public struct Vector2 {
@@ -46,14 +46,6 @@ public struct Vector3 {
         return distance <= maxDistanceDelta ? target : current + toTarget * (maxDistanceDelta / distance);
     }
 
-    // The angle in degrees between two directions.
-    public static float Angle(Vector3 from, Vector3 to) {
-        float lengths = from.magnitude * to.magnitude;
-        if (lengths < 1e-5f) return 0;
-        float cos = Math.Clamp((from.x * to.x + from.y * to.y + from.z * to.z) / lengths, -1, 1);
-        return MathF.Acos(cos) * 180 / MathF.PI;
-    }
-
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
@@ -70,10 +62,26 @@ public struct Quaternion {
         this.z = z;
         this.w = w;
     }
+
+    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
+    // Turns z degrees about z, then x about x, then y about y.
+    public static Quaternion Euler(float x, float y, float z) {
+        float cx = MathF.Cos(x * Mathf.Deg2Rad / 2), sx = MathF.Sin(x * Mathf.Deg2Rad / 2);
+        float cy = MathF.Cos(y * Mathf.Deg2Rad / 2), sy = MathF.Sin(y * Mathf.Deg2Rad / 2);
+        float cz = MathF.Cos(z * Mathf.Deg2Rad / 2), sz = MathF.Sin(z * Mathf.Deg2Rad / 2);
+        return new Quaternion(cy * sx * cz + sy * cx * sz, sy * cx * cz - cy * sx * sz, cy * cx * sz - sy * sx * cz, cy * cx * cz + sy * sx * sz);
+    }
 }
 
 public struct Color {
     public float r, g, b, a;
 
     public static Color black => new Color { a = 1 };
+}
+
+public static class Mathf {
+    public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
+
+    public static float Atan2(float y, float x) => MathF.Atan2(y, x);
 }

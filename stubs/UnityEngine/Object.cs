@@ -109,5 +109,4 @@ public class Transform : Component {
     public Quaternion localRotation { get => rotation; set => rotation = value; }
     public Vector3 right => new Vector3(1, 0, 0);
     public Vector3 up => new Vector3(0, 1, 0);
-    public Vector3 forward => new Vector3(0, 0, 1);
 }
