@@ -99,7 +99,7 @@ public class MonoBehaviour : Behaviour {
 public class Transform : Component {
     public Transform parent; // host: a child moves with its parent
     public Vector3 localPosition;
-    public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+    public Quaternion rotation = Quaternion.identity;
     public Vector3 localScale = new Vector3(1, 1, 1);
 
     public Vector3 position {
