@@ -165,14 +165,14 @@ public class EnemyAI : MonoBehaviour {
 				enemy.GetComponent<Animator>().SetBool("inRange", true);
 				Vector3 lightningDir = player.GetComponent<Transform>().position - enemy.GetComponent<Transform>().position;
                 
-				GameObject sliceClone = Instantiate(lightningBolt, transform.position, Quaternion.identity) as GameObject;
+				GameObject lightningClone = Instantiate(lightningBolt, transform.position, Quaternion.identity) as GameObject;
 				// The bolt is turned about z to face the player, and flies at 20 units per second
 				// toward where the player stood.
 				float angle = Mathf.Atan2(lightningDir.y, lightningDir.x) * Mathf.Rad2Deg;
 				Quaternion look = Quaternion.Euler(0, 0, angle);
-				sliceClone.transform.rotation = look;
+				lightningClone.transform.rotation = look;
 				lightningDir = lightningDir.normalized;
-				sliceClone.GetComponent<Rigidbody2D>().velocity = lightningDir*20;
+				lightningClone.GetComponent<Rigidbody2D>().velocity = lightningDir*20;
 				hasBurst = false;
 			}
         }else if(moveType == 2) //walking animal (salamander)
