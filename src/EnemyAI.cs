@@ -169,8 +169,7 @@ public class EnemyAI : MonoBehaviour {
 				// The bolt is turned about z to face the player, and flies at 20 units per second
 				// toward where the player stood.
 				float angle = Mathf.Atan2(lightningDir.y, lightningDir.x) * Mathf.Rad2Deg;
-				Quaternion look = Quaternion.Euler(0, 0, angle);
-				lightningClone.transform.rotation = look;
+				lightningClone.transform.rotation = Quaternion.Euler(0, 0, angle);
 				lightningDir = lightningDir.normalized;
 				lightningClone.GetComponent<Rigidbody2D>().velocity = lightningDir*20;
 				hasBurst = false;
