@@ -1,13 +1,13 @@
-// One test a job of ../shared/JOBS.md, then the rules the jobs rest on. Each builds the few objects its
-// job needs with the example's own scene builders and steps the engine stand-in.
+// One test for each thing the game does, then the rules those rest on. Each builds the few objects it
+// needs with the example's own scene builders and steps the engine stand-in.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
-    public JobTests() {
+public class GameTests {
+    public GameTests() {
         Scenes.Register();
         Engine.Clear();
         foreach (var axis in new[] { "Horizontal", "Vertical", "Jump" }) Input.SetAxis(axis, 0);
